@@ -1,0 +1,81 @@
+/////////////////////////////////////////////////////////////////////
+// TestVectorGenerator.cs - Creates and processes TestRequests     //
+/////////////////////////////////////////////////////////////////////
+
+using System;
+using System.Threading;
+using System.IO;
+
+namespace TestHarness
+{
+  ///////////////////////////////////////////////////////////////////
+  // TestVectorGenerator class
+  // - generates test messages by raising events
+  public class TestVectorGenerator : ITestVectorGenerator
+  {
+    private StreamReader reader;
+    //----< TestEventArg takes test request as data >--------------
+
+    public class TestEventArgs : EventArgs
+    {
+      public string msg
+      {
+        get;
+        set;
+      }
+    }
+
+    public event EventHandler invoker;
+
+    public void send(int number, int interval)
+    {
+      TestEventArgs tArgs = new TestEventArgs();
+      tArgs.msg = "a message";
+
+      for (int i = 0; i < number; ++i)
+      {
+        if (invoker != null)
+          invoker(this, tArgs);
+
+        if (interval > 0)
+          Thread.Sleep(interval);
+      }
+    }
+
+    public void sendStrings(string filename, double interval)
+    {
+      if (invoker == null) return;
+      if( attach(filename) ) {
+        TestEventArgs tArgs = new TestEventArgs();
+        while (true)
+        {
+          tArgs.msg = reader.ReadLine();
+          invoker(this, tArgs);
+
+          if (reader.EndOfStream) break;
+        }
+      }
+    }
+
+    public bool attach(string fileName)
+    {
+      try
+      {
+        reader = new StreamReader(fileName);
+        return true;
+      }
+      catch
+      {
+        return false;
+      }
+    }
+
+    public string nextString() { 
+      return reader.ReadLine();
+    }
+
+    public IMessage nextMessage() { return null; }
+
+    public object nextObject() { return null; }
+  }
+}
