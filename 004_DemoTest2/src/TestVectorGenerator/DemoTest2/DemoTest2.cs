@@ -1,5 +1,4 @@
 using System;
-using TestVectorGen;
 
 namespace TestHarness
 {
