@@ -14,6 +14,7 @@ namespace TestHarness
   public class TestVectorGenerator : ITestVectorGenerator
   {
     private StreamReader reader;
+    private int count;
     //----< TestEventArg takes test request as data >--------------
 
     public class TestEventArgs : EventArgs
@@ -51,6 +52,8 @@ namespace TestHarness
         {
           tArgs.msg = reader.ReadLine();
           invoker(this, tArgs);
+          if (interval > 0)
+            Thread.Sleep((int)interval);
 
           if (reader.EndOfStream) break;
         }
@@ -62,6 +65,7 @@ namespace TestHarness
       try
       {
         reader = new StreamReader(fileName);
+        count = 0;
         return true;
       }
       catch
@@ -74,8 +78,15 @@ namespace TestHarness
       return reader.ReadLine();
     }
 
-    public IMessage nextMessage() { return null; }
+    public IMessage nextMessage() {
+      string line = nextString();
+      if (line == null) return null;
+      Message msg = new Message();
+      msg.id = (++count).ToString();
+      msg.body = line;
+      return msg;
+    }
 
-    public object nextObject() { return null; }
+    public object nextObject() { return nextString(); }
   }
 }
