@@ -45,24 +45,32 @@ namespace TestHarness
             {
               foreach (string file in files)
               {
-                Assembly testDll = Assembly.LoadFile(file);
-                Type[] exportedTypes = testDll.GetExportedTypes();
-                foreach (Type t in exportedTypes)              // look for test code
+                try
                 {
-                  if (t.IsClass && typeof(ITest).IsAssignableFrom(t))
+                  Assembly testDll = Assembly.LoadFile(file);
+                  Type[] exportedTypes = testDll.GetExportedTypes();
+                  foreach (Type t in exportedTypes)              // look for test code
                   {
-                    ITest test = (ITest)Activator.CreateInstance(t);
-                    if (test.test())
+                    if (t.IsClass && typeof(ITest).IsAssignableFrom(t))
                     {
-                      logger.log(t.Name.ToString(), "status - passed");
-                      Console.Write("\n  test {0} passed\n", t.Name);
-                    }
-                    else
-                    {
-                      logger.log(t.Name.ToString(), "status - failed");
-                      Console.Write("\n  test {0} failed\n", t.Name);
+                      ITest test = (ITest)Activator.CreateInstance(t);
+                      if (test.test())
+                      {
+                        logger.log(t.Name.ToString(), "status - passed");
+                        Console.Write("\n  test {0} passed\n", t.Name);
+                      }
+                      else
+                      {
+                        logger.log(t.Name.ToString(), "status - failed");
+                        Console.Write("\n  test {0} failed\n", t.Name);
+                      }
                     }
                   }
+                }
+                catch (Exception ex)
+                {
+                  logger.log("error", file + "::::" + ex.Message);
+                  Console.Write("\n\n  {0}", ex.Message);
                 }
               }
             }
@@ -70,6 +78,7 @@ namespace TestHarness
         }
         catch (Exception ex)
         {
+          logger.log("error", ex.Message);
           Console.Write("\n\n  {0}", ex.Message);
         }
 

@@ -12,7 +12,10 @@ namespace TestHarness
     public override bool test()
     {
       if (!tvg.attach("testInputs.txt"))
+      {
         Console.Write("\n\n  can't open testInputs.txt\n\n");
+        return false;
+      }
 
       string test = tvg.nextString();
       logger.log("DemoTest1_input", test);
