@@ -12,13 +12,13 @@ namespace TestHarness
     // tests/bin/<Configuration>/net10.0 -> the same output folder of each project
     static string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
     static string bin = Path.GetRelativePath(Path.Combine(root, "tests"), AppContext.BaseDirectory);
-    static string demo1 = Path.Combine(root, "002_ThirdBigProject/src/TestHarness/230/ThirdBigProject", bin);
-    static string demo2 = Path.Combine(root, "004_DemoTest2/src/TestVectorGenerator/DemoTest2", bin);
+    static string demo1 = Path.Combine(root, "src/DemoTest1", bin);
+    static string demo2 = Path.Combine(root, "src/DemoTest2", bin);
 
     // copies TestExec into a temp folder, configures the given test folders there and runs it
     static string run(string dir, params string[] folders)
     {
-      foreach (string file in Directory.GetFiles(Path.Combine(root, "006_part/src", bin)))
+      foreach (string file in Directory.GetFiles(Path.Combine(root, "src/TestExec", bin)))
         File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
       File.WriteAllText(Path.Combine(dir, "TestExec.dll.config"), "<configuration><appSettings>" +
         string.Concat(folders.Select((f, i) => $"<add key=\"{i + 1}\" value=\"{f}\" />")) +
