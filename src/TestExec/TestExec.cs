@@ -26,7 +26,7 @@ namespace TestHarness
       }
       /////////////////////////////////////////////////////////////
       // Load test dll(s) and call test() method on each exported
-      // class that implements Itest interface.
+      // class that implements ITest interface.
      
       public void LoadAndExecute()
       {
@@ -56,12 +56,12 @@ namespace TestHarness
                       ITest test = (ITest)Activator.CreateInstance(t);
                       if (test.test())
                       {
-                        logger.log(t.Name.ToString(), "status - passed");
+                        logger.log(t.Name, "status - passed");
                         Console.Write("\n  test {0} passed\n", t.Name);
                       }
                       else
                       {
-                        logger.log(t.Name.ToString(), "status - failed");
+                        logger.log(t.Name, "status - failed");
                         Console.Write("\n  test {0} failed\n", t.Name);
                       }
                     }
